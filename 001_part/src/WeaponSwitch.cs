@@ -1,0 +1,167 @@
+using System;
+using UnityEngine;
+using Boo.Lang.Runtime;
+
+[AddComponentMenu("Inventory/Other/Weapon Switch")]
+[Serializable]
+public class WeaponSwitch : MonoBehaviour
+{
+	private int currentWeapon;
+
+	public int maxWeapons = 2;
+
+	public Transform Fists;
+
+	public bool fistsOnObject = true;
+
+	public GUISkin theSkin;
+
+	public bool switchBetweenAnimations;
+
+	public Animator theAnimator;
+
+	public virtual void Awake()
+	{
+		if (theSkin == null)
+		{
+			theSkin = (GUISkin)Resources.Load("OtherSkin", typeof(GUISkin));
+		}
+	}
+
+	public virtual void Update()
+	{
+		Transform transform;
+		// A missing fists child is re-added while fewer than maxWeapons + 1 children exist and
+		// fistsOnObject says it is absent.
+		if (base.transform.childCount - 1 < maxWeapons && !fistsOnObject)
+		{
+			transform = (Transform)UnityEngine.Object.Instantiate(Fists, base.transform.position, base.transform.rotation);
+			transform.transform.parent = base.transform;
+			transform.gameObject.name = "Fists";
+			fistsOnObject = true;
+		}
+		// Once there are more than maxWeapons + 1 children, fists are dropped; e.g. maxWeapons 2
+		// with 4 children removes the child named Fists.
+		if (base.transform.childCount - 1 > maxWeapons)
+		{
+			UnityEngine.Object.Destroy(base.transform.FindChild("Fists").gameObject);
+			fistsOnObject = false;
+		}
+		if (Input.GetAxis("Mouse ScrollWheel") > 0f)
+		{
+			// Scrolling wraps between 0 and maxWeapons, so fists count as one slot.
+			if (currentWeapon + 1 <= maxWeapons)
+			{
+				currentWeapon++;
+			}
+			else
+			{
+				currentWeapon = 0;
+			}
+		}
+		else if (Input.GetAxis("Mouse ScrollWheel") < 0f)
+		{
+			if (currentWeapon - 1 >= 0)
+			{
+				currentWeapon--;
+			}
+			else
+			{
+				currentWeapon = maxWeapons;
+			}
+		}
+		if (currentWeapon > maxWeapons)
+		{
+			currentWeapon = 0;
+		}
+		if (currentWeapon <= -1)
+		{
+			currentWeapon = maxWeapons;
+		}
+		if (Input.GetKeyDown(KeyCode.Alpha1))
+		{
+			currentWeapon = 0;
+		}
+		if (Input.GetKeyDown(KeyCode.Alpha2))
+		{
+			// Number keys only select slots that maxWeapons allows.
+			if (maxWeapons >= 1)
+			{
+				currentWeapon = 1;
+			}
+		}
+		if (Input.GetKeyDown(KeyCode.Alpha3))
+		{
+			if (maxWeapons >= 2)
+			{
+				currentWeapon = 2;
+			}
+		}
+		// Clamps the index to the last child, so with 2 children an index of 2 becomes 1.
+		while (currentWeapon > base.transform.childCount - 1)
+		{
+			currentWeapon--;
+		}
+		SelectWeapon(currentWeapon);
+	}
+
+	public virtual void SelectWeapon(int index)
+	{
+		for (int i = 0; i < base.transform.childCount; i++)
+		{
+			if (i == index)
+			{
+				if (switchBetweenAnimations)
+				{
+					// The animator flag goes false only for a child named exactly Fists;
+					// theAnimator must be set when switching is on.
+					if (base.transform.GetChild(i).name == "Fists")
+					{
+						theAnimator.SetBool("WeaponIsOn", false);
+					}
+					else
+					{
+						theAnimator.SetBool("WeaponIsOn", true);
+					}
+				}
+				base.transform.GetChild(i).gameObject.SetActive(true);
+			}
+			else
+			{
+				base.transform.GetChild(i).gameObject.SetActive(false);
+			}
+		}
+	}
+
+	public virtual void OnGUI()
+	{
+		if (theSkin != null)
+		{
+			GUI.skin = theSkin;
+		}
+		GUILayout.BeginArea(new Rect((float)10, (float)10, (float)400, (float)50));
+		GUILayout.BeginHorizontal(new GUILayoutOption[0]);
+		GUI.color = new Color((float)1, (float)1, (float)1, 0.7f);
+		GUILayout.Box("Weapons:", new GUILayoutOption[0]);
+		for (int i = 0; i < base.transform.childCount; i++)
+		{
+			Transform child = base.transform.GetChild(i);
+			// The selected slot is drawn at 0.7 alpha, the others at 0.4.
+			if (currentWeapon == i)
+			{
+				GUI.color = new Color((float)1, (float)1, (float)1, 0.7f);
+			}
+			else
+			{
+				GUI.color = new Color((float)1, (float)1, (float)1, 0.4f);
+			}
+			GUILayout.Box(Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, child.name), new GUILayoutOption[0]);
+		}
+		GUILayout.EndHorizontal();
+		GUILayout.EndArea();
+	}
+
+	public new virtual void Main()
+	{
+	}
+}
