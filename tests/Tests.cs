@@ -109,6 +109,9 @@ public class Tests
 		weaponSwitch.Fists = new GameObject("Fists").transform;
 		Frame(weaponSwitch);
 		Assert.Null(weaponSwitch.transform.FindChild("Fists"));
+		new GameObject("Axe").transform.parent = weaponSwitch.transform;
+		Frame(weaponSwitch);
+		UnityEngine.Object.Destroy(weaponSwitch.transform.FindChild("Axe").gameObject);
 		UnityEngine.Object.Destroy(weaponSwitch.transform.FindChild("Knife").gameObject);
 		Frame(weaponSwitch);
 		Assert.Equal(3, weaponSwitch.transform.childCount);

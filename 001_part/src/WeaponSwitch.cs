@@ -40,9 +40,9 @@ public class WeaponSwitch : MonoBehaviour
 			transform.gameObject.name = "Fists";
 			fistsOnObject = true;
 		}
-		// Once there are more than maxWeapons + 1 children, fists are dropped; e.g. maxWeapons 2
-		// with 4 children removes the child named Fists.
-		if (base.transform.childCount - 1 > maxWeapons)
+		// Once there are more than maxWeapons + 1 children, fists still on the object are dropped;
+		// e.g. maxWeapons 2 with 4 children removes the child named Fists.
+		if (base.transform.childCount - 1 > maxWeapons && fistsOnObject)
 		{
 			UnityEngine.Object.Destroy(base.transform.FindChild("Fists").gameObject);
 			fistsOnObject = false;

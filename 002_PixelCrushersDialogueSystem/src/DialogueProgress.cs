@@ -24,8 +24,8 @@ namespace PixelCrushers.DialogueSystem
 			//Find the player GameObject
 			player = GameObject.Find("FirstPersonController");
 
-			// If the component is missing, simpleMouseLook stays null and Update throws when it
-			// sets enabled.
+			// If the component is missing, simpleMouseLook stays null and Update leaves mouse look
+			// alone.
 			if(player.GetComponent("SimpleSmoothMouseLook") != null)
 			{
 				//Initialize simpleMouseLook to reference the SimpleSmoothMouseLook script
@@ -69,12 +69,12 @@ namespace PixelCrushers.DialogueSystem
 			} 
 
 			//Disable mouse look if the conversation is active
-			if (DialogueManager.IsConversationActive) 
+			if (DialogueManager.IsConversationActive && simpleMouseLook != null) 
 			{
 				simpleMouseLook.enabled = false;
 			} 
 
-			else 
+			else if (simpleMouseLook != null)
 			{
 				simpleMouseLook.enabled = true;		
 			}
