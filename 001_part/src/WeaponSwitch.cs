@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [AddComponentMenu("Inventory/Other/Weapon Switch")]
 [Serializable]
@@ -155,7 +154,7 @@ public class WeaponSwitch : MonoBehaviour
 			{
 				GUI.color = new Color((float)1, (float)1, (float)1, 0.4f);
 			}
-			GUILayout.Box(Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, child.name), new GUILayoutOption[0]);
+			GUILayout.Box(child.name, new GUILayoutOption[0]);
 		}
 		GUILayout.EndHorizontal();
 		GUILayout.EndArea();
