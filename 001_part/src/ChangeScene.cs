@@ -12,7 +12,7 @@ public class ChangeScene : MonoBehaviour
 	public virtual void Awake()
 	{
 		// Keeps the object named PlayerName across scene loads.
-		UnityEngine.Object.DontDestroyOnLoad(GameObject.Find(PlayerName));
+		DontDestroyOnLoad(GameObject.Find(PlayerName));
 	}
 
 	public virtual void Update()

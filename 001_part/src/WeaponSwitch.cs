@@ -29,21 +29,20 @@ public class WeaponSwitch : MonoBehaviour
 
 	public virtual void Update()
 	{
-		Transform transform;
 		// A missing fists child is re-added while fewer than maxWeapons + 1 children exist and
 		// fistsOnObject says it is absent.
-		if (base.transform.childCount - 1 < maxWeapons && !fistsOnObject)
+		if (transform.childCount - 1 < maxWeapons && !fistsOnObject)
 		{
-			transform = (Transform)UnityEngine.Object.Instantiate(Fists, base.transform.position, base.transform.rotation);
-			transform.transform.parent = base.transform;
-			transform.gameObject.name = "Fists";
+			Transform newFists = (Transform)Instantiate(Fists, transform.position, transform.rotation);
+			newFists.parent = transform;
+			newFists.gameObject.name = "Fists";
 			fistsOnObject = true;
 		}
 		// Once there are more than maxWeapons + 1 children, fists still on the object are dropped;
 		// e.g. maxWeapons 2 with 4 children removes the child named Fists.
-		if (base.transform.childCount - 1 > maxWeapons && fistsOnObject)
+		if (transform.childCount - 1 > maxWeapons && fistsOnObject)
 		{
-			UnityEngine.Object.Destroy(base.transform.FindChild("Fists").gameObject);
+			Destroy(transform.FindChild("Fists").gameObject);
 			fistsOnObject = false;
 		}
 		if (Input.GetAxis("Mouse ScrollWheel") > 0f)
@@ -97,7 +96,7 @@ public class WeaponSwitch : MonoBehaviour
 			}
 		}
 		// Clamps the index to the last child, so with 2 children an index of 2 becomes 1.
-		while (currentWeapon > base.transform.childCount - 1)
+		while (currentWeapon > transform.childCount - 1)
 		{
 			currentWeapon--;
 		}
@@ -106,7 +105,7 @@ public class WeaponSwitch : MonoBehaviour
 
 	public virtual void SelectWeapon(int index)
 	{
-		for (int i = 0; i < base.transform.childCount; i++)
+		for (int i = 0; i < transform.childCount; i++)
 		{
 			if (i == index)
 			{
@@ -114,7 +113,7 @@ public class WeaponSwitch : MonoBehaviour
 				{
 					// The animator flag goes false only for a child named exactly Fists;
 					// theAnimator must be set when switching is on.
-					if (base.transform.GetChild(i).name == "Fists")
+					if (transform.GetChild(i).name == "Fists")
 					{
 						theAnimator.SetBool("WeaponIsOn", false);
 					}
@@ -123,11 +122,11 @@ public class WeaponSwitch : MonoBehaviour
 						theAnimator.SetBool("WeaponIsOn", true);
 					}
 				}
-				base.transform.GetChild(i).gameObject.SetActive(true);
+				transform.GetChild(i).gameObject.SetActive(true);
 			}
 			else
 			{
-				base.transform.GetChild(i).gameObject.SetActive(false);
+				transform.GetChild(i).gameObject.SetActive(false);
 			}
 		}
 	}
@@ -142,9 +141,9 @@ public class WeaponSwitch : MonoBehaviour
 		GUILayout.BeginHorizontal(new GUILayoutOption[0]);
 		GUI.color = new Color((float)1, (float)1, (float)1, 0.7f);
 		GUILayout.Box("Weapons:", new GUILayoutOption[0]);
-		for (int i = 0; i < base.transform.childCount; i++)
+		for (int i = 0; i < transform.childCount; i++)
 		{
-			Transform child = base.transform.GetChild(i);
+			Transform child = transform.GetChild(i);
 			// The selected slot is drawn at 0.7 alpha, the others at 0.4.
 			if (currentWeapon == i)
 			{
