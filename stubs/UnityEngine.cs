@@ -192,7 +192,7 @@ namespace UnityEngine
 
 		public static void EndArea() { }
 
-		public static void BeginHorizontal(GUILayoutOption[] options) => horizontal = true;
+		public static void BeginHorizontal(params GUILayoutOption[] options) => horizontal = true;
 
 		public static void EndHorizontal()
 		{
@@ -200,7 +200,7 @@ namespace UnityEngine
 			Console.WriteLine();
 		}
 
-		public static void Box(string text, GUILayoutOption[] options) => GUI.Box(new Rect(), text);
+		public static void Box(string text, params GUILayoutOption[] options) => GUI.Box(new Rect(), text);
 	}
 
 	public static class Debug

@@ -137,23 +137,23 @@ public class WeaponSwitch : MonoBehaviour
 		{
 			GUI.skin = theSkin;
 		}
-		GUILayout.BeginArea(new Rect((float)10, (float)10, (float)400, (float)50));
-		GUILayout.BeginHorizontal(new GUILayoutOption[0]);
-		GUI.color = new Color((float)1, (float)1, (float)1, 0.7f);
-		GUILayout.Box("Weapons:", new GUILayoutOption[0]);
+		GUILayout.BeginArea(new Rect(10f, 10f, 400f, 50f));
+		GUILayout.BeginHorizontal();
+		GUI.color = new Color(1f, 1f, 1f, 0.7f);
+		GUILayout.Box("Weapons:");
 		for (int i = 0; i < transform.childCount; i++)
 		{
 			Transform child = transform.GetChild(i);
 			// The selected slot is drawn at 0.7 alpha, the others at 0.4.
 			if (currentWeapon == i)
 			{
-				GUI.color = new Color((float)1, (float)1, (float)1, 0.7f);
+				GUI.color = new Color(1f, 1f, 1f, 0.7f);
 			}
 			else
 			{
-				GUI.color = new Color((float)1, (float)1, (float)1, 0.4f);
+				GUI.color = new Color(1f, 1f, 1f, 0.4f);
 			}
-			GUILayout.Box(child.name, new GUILayoutOption[0]);
+			GUILayout.Box(child.name);
 		}
 		GUILayout.EndHorizontal();
 		GUILayout.EndArea();
