@@ -24,7 +24,7 @@ public class ChangeScene : MonoBehaviour
 		}
 	}
 
-	public new virtual void Main()
+	public virtual void Main()
 	{
 	}
 }

@@ -159,7 +159,7 @@ public class WeaponSwitch : MonoBehaviour
 		GUILayout.EndArea();
 	}
 
-	public new virtual void Main()
+	public virtual void Main()
 	{
 	}
 }
